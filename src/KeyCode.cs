@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Web.Security;
 
-using NELicenseProvider;
+using HMACMD5 = WebQuery.NELicenseProvider.HMACMD5;
 
 namespace WebQuery
 {

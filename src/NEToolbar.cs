@@ -104,7 +104,7 @@ namespace WebQuery
 
                 // The image file is opened here. A missing or unreadable path throws from the
                 // constructor, and the button is then never added.
-                imOriginalImage = new Bitmap(m_strImagePath);
+                imOriginalImage = new Bitmap(m_strImagePath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                 // Scales the longer side to 23 pixels and keeps the proportions. A 46x23 image
                 // gives ratio 0.5 and becomes 23x11. A 23x46 image gives ratio 2 and becomes
                 // 11x23.
