@@ -2194,9 +2194,10 @@ namespace WebQuery {
 
 		#region Activation and Licensing
 		private void TabbedForm_Load(object sender, System.EventArgs e) {
-			// A declined activation closes the form here, after construction has finished.
+			// A declined activation closes the form once Load has finished; closing from inside
+			// Load fails under Mono for a form with a menu.
 			if (blCloseNow) {
-				Close();
+				BeginInvoke(new MethodInvoker(Close));
 			} else {
 				// Buttons Added Here
 				this.netToolbar.AddToolBarButton("Images\\New.gif", "New");
