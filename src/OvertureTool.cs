@@ -97,8 +97,8 @@ namespace WebQuery
 				
 		public string[] performWebQuery(string searchTerm)
 		{
-			WebClient connection = new WebClient();//use WebClient instead of WebRequest to ensure the
-			StreamReader inputStream = null;	//connection is closed at the end of the response
+			WebClient connection = new WebClient();
+			StreamReader inputStream = null;	//closed once read, which frees the connection
 			string result = "";
 			// At most 100 suggestions fit; unused slots stay null.
 			string[] finalSuggestions = new string[100];
@@ -134,6 +134,10 @@ namespace WebQuery
 			}
 			finally
 			{
+				if(inputStream != null)
+				{
+					inputStream.Close();
+				}
 				connection.Dispose();
 			} 
 			//initialize index # of the first table with suggested search terms

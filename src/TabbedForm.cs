@@ -2331,6 +2331,9 @@ namespace WebQuery {
 			} catch {
 				// Connection failed
 			} finally {
+				if (sr != null) {
+					sr.Close();
+				}
 				wc.Dispose();
 			}
 

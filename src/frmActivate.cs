@@ -315,6 +315,7 @@ namespace WebQuery
 					// Any failure to open the request, of any exception type, is reported as a
 					// connection problem and suppresses the thank-you message.
 					stream = new StreamReader(client.OpenRead(strUrl));
+					stream.Close();
 				}
 				catch
 				{

@@ -62,6 +62,10 @@ def field(query, name):
 
 
 class Handler(BaseHTTPRequestHandler):
+    # Buffered writes: each answer leaves in one piece, headers and body together, so that it
+    # reaches the client the same way whatever the timing.
+    wbufsize = -1
+
     def do_GET(self):
         url = urlsplit(self.path)
         host = (url.hostname or self.headers.get("Host", "").split(":")[0]).lower()

@@ -73,6 +73,21 @@ namespace WebQuery.Tests
 		}
 
 		[Fact]
+		public void ThreeSearchesInARowInOneMarketAllComeBack()
+		{
+			// A response left open keeps its connection, and two are allowed a server: the third
+			// search would then wait until its request times out and show the connection error.
+			OvertureTool tool = new OvertureTool();
+			tool.selectTool("France");
+			foreach (string strTerm in new string[] { "insurance", "car insurance", "cheap" })
+			{
+				string[] strResults = null;
+				Assert.Empty(Ui.closeFormsDuring(delegate { strResults = tool.performWebQuery(strTerm); }));
+				assertMostSearchedFirst(strResults, strTerm);
+			}
+		}
+
+		[Fact]
 		public void EachMarketHasItsOwnUrlAndUnknownNameKeepsTheLastOne()
 		{
 			// The names are the Edit > Datacenter menu items, which TabbedForm passes as keys.
