@@ -2054,10 +2054,10 @@ namespace WebQuery {
 				int intItems=lbxSource.SelectedItems.Count;
 
 				if (intItems > 0) {
-					for (int i=0; i<intItems; i++) {
-						// Each removal shrinks the selection, so the first selected item is taken
-						// on every pass. The count is read before the loop.
-						lbxSource.Items.Remove(lbxSource.SelectedItems[0]);
+					for (int i=intItems-1; i>=0; i--) {
+						// Removing from the last selected index down leaves the earlier indices
+						// in place. The count is read before the loop.
+						lbxSource.Items.RemoveAt(lbxSource.SelectedIndices[i]);
 					}
 	
 					// The search results list (whose parent is the form) is always numbered; a tab
@@ -2124,9 +2124,10 @@ namespace WebQuery {
 				if (lbxSource.SelectedIndices.Count>0) {
 					backup(lbxSource);
 				
-					while (lbxSource.SelectedIndices.Count>0) {
-						// RemoveAt shrinks SelectedIndices, so index 0 is taken until none remain.
-						lbxSource.Items.RemoveAt(lbxSource.SelectedIndices[0]);
+					for (int i=lbxSource.SelectedIndices.Count-1; i>=0; i--) {
+						// Removing from the last selected index down leaves the earlier indices
+						// in place.
+						lbxSource.Items.RemoveAt(lbxSource.SelectedIndices[i]);
 					}
 
 					if (lbxSource.Parent.GetType().ToString()!="WebQuery.NETabPage" || arlNumberingBools[tabControl1.SelectedIndex].ToString()=="True") {

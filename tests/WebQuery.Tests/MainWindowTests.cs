@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WebQuery.Tests
+{
+	/// <summary>
+	/// Jobs of the main window itself, begun behind the licence check: the activation dialog is
+	/// closed as declined, then the declined flag is cleared and the window shown.
+	/// </summary>
+	public class MainWindowTests : IDisposable
+	{
+		private TabbedForm tf;
+
+		public MainWindowTests()
+		{
+			File.Delete("WebQuery.lic");
+			Ui.closeFormsDuring(delegate { tf = new TabbedForm(); });
+			typeof(TabbedForm).GetField("blCloseNow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tf, false);
+			tf.Show();
+		}
+
+		public void Dispose()
+		{
+			tf.Dispose();
+		}
+
+		private void clickMenu(string strMenu, string strItem)
+		{
+			foreach (MenuItem mnuTop in tf.Menu.MenuItems)
+			{
+				foreach (MenuItem mnu in mnuTop.MenuItems)
+				{
+					if (mnuTop.Text == strMenu && mnu.Text == strItem)
+					{
+						mnu.PerformClick();
+						return;
+					}
+				}
+			}
+			throw new ArgumentException(strMenu + " > " + strItem);
+		}
+
+		/// <summary>
+		/// Fills the search results as btnOverture_Click does, presses Copy Over and gives the
+		/// name dialog the name; returns the new tab's list.
+		/// </summary>
+		private ListBox copyOverIntoNewTab(string strName, params string[] strResults)
+		{
+			Ui.find<ListBox>(tf, "lbxMain").Items.AddRange(strResults);
+			Timer tmrAnswer = new Timer();
+			tmrAnswer.Interval = 50;
+			tmrAnswer.Tick += delegate
+			{
+				foreach (Form frm in Application.OpenForms)
+				{
+					if (frm is frmNameTab && frm.Visible)
+					{
+						Ui.find<TextBox>(frm, "tbxName").Text = strName;
+						Ui.find<Button>(frm, "btnOK").PerformClick();
+						break;
+					}
+				}
+			};
+			tmrAnswer.Start();
+			Ui.find<Button>(tf, "btnCopyOver").PerformClick();
+			tmrAnswer.Dispose();
+			return (ListBox)Ui.find<NETabs>(tf, "tabControl1").SelectedTab.Controls[0];
+		}
+
+		[Fact]
+		public void CopyOverMakesANamedNumberedTabWithoutTheCounts()
+		{
+			ListBox lbxTab = copyOverIntoNewTab("Shoes", "1\tred shoes 120", "2\tblue hat 40");
+			Assert.Equal("Shoes", lbxTab.Parent.Text);
+			Assert.Equal(new string[] { "1\tred shoes", "2\tblue hat" }, Ui.items(lbxTab));
+		}
+
+		[Fact]
+		public void EditCutTakesEverySelectedItem()
+		{
+			ListBox lbxTab = copyOverIntoNewTab("Shoes", "1\ta 1", "2\tb 1", "3\tc 1", "4\td 1", "5\te 1");
+			clickMenu("&Edit", "Select All");
+			clickMenu("&Edit", "Cut");
+			Assert.Empty(lbxTab.Items);
+		}
+
+		[Fact]
+		public void EditDeleteRemovesOnlyTheSelectedItemsAndRenumbers()
+		{
+			ListBox lbxTab = copyOverIntoNewTab("Shoes", "1\ta 1", "2\tb 1", "3\tc 1", "4\td 1", "5\te 1");
+			for (int i = 1; i <= 3; i++)
+			{
+				lbxTab.SetSelected(i, true);
+			}
+			clickMenu("&Edit", "Delete");
+			Assert.Equal(new string[] { "1\ta", "2\te" }, Ui.items(lbxTab));
+		}
+	}
+}
