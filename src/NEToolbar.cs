@@ -183,6 +183,8 @@ namespace WebQuery
         public NEToolbar()
         {
             InitializeComponent();
+            // A click must not take the focus from the list whose selection the tools use.
+            SetStyle(ControlStyles.Selectable, false);
 
             this.ForeColor = Color.FromArgb(206, 238, 253);
             this.BackColor = Color.FromArgb(6, 108, 157);
