@@ -2054,6 +2054,8 @@ namespace WebQuery {
 				int intItems=lbxSource.SelectedItems.Count;
 
 				if (intItems > 0) {
+					// Under Mono a list scrolled down fails to paint once its last item is removed.
+					lbxSource.TopIndex=0;
 					for (int i=intItems-1; i>=0; i--) {
 						// Removing from the last selected index down leaves the earlier indices
 						// in place. The count is read before the loop.
@@ -2124,6 +2126,8 @@ namespace WebQuery {
 				if (lbxSource.SelectedIndices.Count>0) {
 					backup(lbxSource);
 				
+					// As in the cut branch: scrolled to the top so that Mono can paint an emptied list.
+					lbxSource.TopIndex=0;
 					for (int i=lbxSource.SelectedIndices.Count-1; i>=0; i--) {
 						// Removing from the last selected index down leaves the earlier indices
 						// in place.

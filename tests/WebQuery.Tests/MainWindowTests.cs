@@ -79,11 +79,18 @@ namespace WebQuery.Tests
 		}
 
 		[Fact]
-		public void EditCutTakesEverySelectedItem()
+		public void EditCutTakesEverySelectedItemOfAListLongerThanItsView()
 		{
-			ListBox lbxTab = copyOverIntoNewTab("Shoes", "1\ta 1", "2\tb 1", "3\tc 1", "4\td 1", "5\te 1");
+			string[] strResults = new string[40];
+			for (int i = 0; i < strResults.Length; i++)
+			{
+				strResults[i] = (i + 1) + "\tkeyword " + i + " 1";
+			}
+			ListBox lbxTab = copyOverIntoNewTab("Shoes", strResults);
 			clickMenu("&Edit", "Select All");
 			clickMenu("&Edit", "Cut");
+			// Painting the emptied list must not throw.
+			lbxTab.Refresh();
 			Assert.Empty(lbxTab.Items);
 		}
 
