@@ -1208,7 +1208,13 @@ namespace WebQuery {
 
 		private void launch(string targetURL) {
 			// Process.Start hands the address to the shell, which opens the default browser.
-			Process.Start(targetURL);
+			try {
+				Process.Start(targetURL);
+			}
+			catch (Win32Exception) {
+				// Mono's shell hand-off fails on Linux, so the address goes to xdg-open instead.
+				Process.Start("xdg-open", targetURL);
+			}
 		}
 
 		private void mnuSuggest_Click(object sender, System.EventArgs e) {

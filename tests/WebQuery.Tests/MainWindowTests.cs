@@ -105,5 +105,35 @@ namespace WebQuery.Tests
 			clickMenu("&Edit", "Delete");
 			Assert.Equal(new string[] { "1\ta", "2\te" }, Ui.items(lbxTab));
 		}
+
+		[Fact]
+		public void UsefulLinkGoesToTheBrowserAndTheWindowStaysOpen()
+		{
+			string strFolder = Path.Combine(Path.GetTempPath(), "webquery-xdg-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(strFolder);
+			string strLog = Path.Combine(strFolder, "url.txt");
+			string strScript = Path.Combine(strFolder, "xdg-open");
+			File.WriteAllText(strScript, "#!/bin/sh\necho \"$@\" > '" + strLog + "'\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + strScript).WaitForExit();
+			string strPath = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", strFolder + ":" + strPath);
+			try
+			{
+				clickMenu("Useful &Links", "Translator");
+				for (int i = 0; i < 50 && !File.Exists(strLog); i++)
+				{
+					System.Threading.Thread.Sleep(100);
+				}
+				System.Threading.Thread.Sleep(100);
+				Assert.Equal("http://www.keyword-helper.example/translator", File.ReadAllText(strLog).Trim());
+				Assert.True(tf.Visible);
+				Assert.False(tf.IsDisposed);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", strPath);
+				Directory.Delete(strFolder, true);
+			}
+		}
 	}
 }
