@@ -60,6 +60,7 @@ namespace WebQuery
             SolidBrush pink = new SolidBrush(this.BackColor);
 
             e.Graphics.FillRectangle(pink, myPage);
+            pink.Dispose();
 
             base.OnPaint(e);
             

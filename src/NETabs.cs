@@ -19,9 +19,8 @@ namespace WebQuery
 
         public NETabs(IContainer container)
         {
-            // The hook is installed per instance but its handle is kept in one static field, so a
-            // second NETabs overwrites the first handle and whichever control is disposed first
-            // unhooks for all.
+            // Each instance installs its own hook and keeps its handle, so disposing one control
+            // unhooks only that control.
             container.Add(this); InitializeComponent();StartUp();
         }
 
@@ -62,9 +61,9 @@ namespace WebQuery
 
 
         /// <summary>
-        /// Shared by all instances; zero means no hook is installed.
+        /// This instance's hook; zero means no hook is installed.
         /// </summary>
-        static int hHook = 0;
+        int hHook = 0;
         public delegate void NewTabEventHandler(object sender, System.EventArgs e);
         public class NewTabEventArgs : System.EventArgs
         {
@@ -286,6 +285,7 @@ namespace WebQuery
             Rectangle myRect = new Rectangle(0, 0, this.Width, this.Height);
             SolidBrush backColorBrush = new SolidBrush(m_BackColor);
             e.Graphics.FillRectangle(backColorBrush, myRect);
+            backColorBrush.Dispose();
 
             //- retreive the display rectangle
             Rectangle workRect = this.DisplayRectangle;
@@ -330,7 +330,7 @@ namespace WebQuery
 
                 if (Object.ReferenceEquals(curTab, this.SelectedTab))
                 {
-                    textBrush = new SolidBrush(m_SelectedForeColor);
+                    textBrush.Color = m_SelectedForeColor;
                 }
 
                 SizeF stringPixels = e.Graphics.MeasureString(curTab.Text, curTab.Font);
@@ -343,6 +343,7 @@ namespace WebQuery
                     );
 
                 e.Graphics.DrawString(curTab.Text, curTab.Font, textBrush, stringStart);
+                textBrush.Dispose();
             }
 
             //--- draw the redundant extra tab-- this lets us draw the murky grey line on the right and the close tab button
@@ -370,15 +371,19 @@ namespace WebQuery
             SolidBrush lightPurple = new SolidBrush(Color.DarkSlateBlue);
 
             e.Graphics.FillEllipse(lightPurple, recCloseTab);
+            lightPurple.Dispose();
 
 			// The cross arms reach 2 pixels from the centre, giving a 4x4 cross inside the
 			// 14-pixel circle.
 			int offset = 2;
             e.Graphics.DrawLine(whitePen, new Point(drawCenter.X - offset, drawCenter.Y - offset), new Point(drawCenter.X + offset, drawCenter.Y + offset));
             e.Graphics.DrawLine(whitePen, new Point(drawCenter.X - offset, drawCenter.Y + offset), new Point(drawCenter.X + offset, drawCenter.Y - offset));
+            whitePen.Dispose();
 
             //- draw the top line
-            e.Graphics.DrawLine(new Pen(m_TabUnderline), new Point(workRect.Left, workRect.Top - 1), new Point(workRect.Left + workRect.Width, workRect.Top - 1));
+            Pen underlinePen = new Pen(m_TabUnderline);
+            e.Graphics.DrawLine(underlinePen, new Point(workRect.Left, workRect.Top - 1), new Point(workRect.Left + workRect.Width, workRect.Top - 1));
+            underlinePen.Dispose();
 
         }
 
@@ -394,6 +399,7 @@ namespace WebQuery
                            new Point(myTabRect.Left, myTabRect.Bottom)
 						};
             g.FillPolygon(myGrad, myPoints);
+            myGrad.Dispose();
 
             //- set up the selection indicator
             if (blSelected == true)
@@ -401,20 +407,22 @@ namespace WebQuery
                 SolidBrush myBrush = new SolidBrush(m_SelectedTabIndicator);
                 Rectangle highlightRect = new Rectangle(myTabRect.Left, myTabRect.Top, 2, myTabRect.Height);
                 g.FillRectangle(myBrush, highlightRect);
+                myBrush.Dispose();
             }
             else
             {
                 SolidBrush myBrush = new SolidBrush(m_UnSelectedTabIndicator);
                 Rectangle highlightRect = new Rectangle(myTabRect.Left, myTabRect.Top, 1, myTabRect.Height);
                 g.FillRectangle(myBrush, highlightRect);
+                myBrush.Dispose();
             }
 
         }
 
         /// <summary>
-        /// Receives every mouse message on this thread, not only those over this control, so the
-        /// point is converted to client coordinates and tested against the painted button
-        /// rectangles.
+        /// Receives every mouse message on this thread, not only those over this control, so a
+        /// release counts only when it is for this control's window, and its point is converted
+        /// to client coordinates and tested against the painted button rectangles.
         /// </summary>
         public int MouseHookProc(int nCode, IntPtr wParam, IntPtr lParam)
         {
@@ -432,13 +440,14 @@ namespace WebQuery
             {
                 Point clientP = this.PointToClient(new Point(MyMouseHookStruct.pt.x, MyMouseHookStruct.pt.y));
 
-                // A left press re-arms the flag so that exactly one NewTab or CloseTab fires per
-                // press-release pair.
-                if (wParam.ToInt32() == HookEvents.WM_LBUTTONDOWN)
+                // A left press, or the second press of a double click, re-arms the flag so that
+                // exactly one NewTab or CloseTab fires per press-release pair.
+                if (wParam.ToInt32() == HookEvents.WM_LBUTTONDOWN || wParam.ToInt32() == HookEvents.WM_LBUTTONDBLCLK)
                 {
                     blAlreadyCalled = false;
                 }
-                else if (wParam.ToInt32() == HookEvents.WM_LBUTTONUP
+                // Only a release on this control counts, not one on another window above it.
+                else if (wParam.ToInt32() == HookEvents.WM_LBUTTONUP && MyMouseHookStruct.hwnd == this.Handle.ToInt32()
                    && NewTab != null && clientP.X >= recExtraTab.Left
                    && clientP.X <= recExtraTab.Right
                    && clientP.Y >= recExtraTab.Top
@@ -450,7 +459,7 @@ namespace WebQuery
                         NewTab(this, new System.EventArgs());
                     }
                 }
-                else if (wParam.ToInt32() == HookEvents.WM_LBUTTONUP
+                else if (wParam.ToInt32() == HookEvents.WM_LBUTTONUP && MyMouseHookStruct.hwnd == this.Handle.ToInt32()
                     && CloseTab != null && clientP.X >= recCloseTab.Left
                    && clientP.X <= recCloseTab.Right
                    && clientP.Y >= recCloseTab.Top

@@ -10,7 +10,7 @@ namespace WebQuery
 
     /// <summary>
     /// Draws a gradient background and a row of buttons laid out left to right, and raises
-    /// ButtonPressed when a titled button is released under the mouse.
+    /// ButtonPressed when an enabled, titled button is released under the mouse.
     /// </summary>
     public class NEToolbar : System.Windows.Forms.Control
     {
@@ -121,12 +121,12 @@ namespace WebQuery
                 m_iPosition += iPadding;
                 // Image buttons are 27x27, which leaves 2 pixels around a 23-pixel image.
                 recButton = new Rectangle(m_iPosition, iPadding, 27, 27);
-                // Centres the scaled image in the button. Its width is stored as 23 even when the
-                // scaled image is narrower, so DrawImage stretches a tall image to the full width.
+                // Centres the scaled image in the button at its scaled size, so a tall image keeps
+                // its proportions.
                 recImage = new Rectangle(
                     recButton.Left + (recButton.Width / 2) - (imButton.Width / 2), 
                     recButton.Top + (recButton.Height / 2) - (imButton.Height / 2),
-                    iImageWidth, imButton.Height);
+                    imButton.Width, imButton.Height);
             }
 
             #endregion Image
@@ -210,7 +210,11 @@ namespace WebQuery
             }
             // Separator colours are taken from the current BackColor and ForeColor. Changing
             // either colour later does not redraw separators that already exist.
-            alToolbarbuttons.Add(new ToolbarButton(_iTemp, new Pen(MakeDarker(BackColor)), new Pen(MakeLighter(ForeColor)), this));
+            Pen _pDark = new Pen(MakeDarker(BackColor));
+            Pen _pLight = new Pen(MakeLighter(ForeColor));
+            alToolbarbuttons.Add(new ToolbarButton(_iTemp, _pDark, _pLight, this));
+            _pDark.Dispose();
+            _pLight.Dispose();
             // Rebuilds the typed array after every add. Painting and hit-testing read only this
             // array, not the list.
             iButtons = (ToolbarButton[])alToolbarbuttons.ToArray(Type.GetType("WebQuery.NEToolbar+ToolbarButton"));
@@ -275,13 +279,14 @@ namespace WebQuery
         }
 
         /// <summary>
-        /// Skipped when the size is empty, because a gradient brush needs a non-empty rectangle.
-        /// The brushes from the previous size stay in use until then.
+        /// Skipped when the width or height is zero, because a gradient brush needs a non-empty
+        /// rectangle. The brushes from the previous size stay in use until then.
         /// </summary>
         private void GenerateBrushes()
         {
-            if ((Size.Width + Size.Height) > 0)
+            if ((Size.Width > 0) && (Size.Height > 0))
             {
+                DisposeBrushes();
                 rBounds = new Rectangle(new Point(0, 0), Size);
                 lgbBackground = new LinearGradientBrush(rBounds, BackColor, ForeColor, LinearGradientMode.Vertical);
                 // Each brush is 20 darker than the one before it, and the border is darker again.
@@ -289,6 +294,17 @@ namespace WebQuery
                 lgbDarker = new LinearGradientBrush(rBounds, MakeDarker(lgbBackground.LinearColors[0]), MakeDarker(lgbBackground.LinearColors[1]), LinearGradientMode.Vertical);
                 lgbDarkest = new LinearGradientBrush(rBounds, MakeDarker(lgbDarker.LinearColors[0]), MakeDarker(lgbDarker.LinearColors[1]), LinearGradientMode.Vertical);
                 pBorderPen = new Pen(MakeDarker(lgbDarkest.LinearColors[1]));
+            }
+        }
+
+        private void DisposeBrushes()
+        {
+            if (lgbBackground != null)
+            {
+                lgbBackground.Dispose();
+                lgbDarker.Dispose();
+                lgbDarkest.Dispose();
+                pBorderPen.Dispose();
             }
         }
         #endregion Utility
@@ -304,6 +320,7 @@ namespace WebQuery
                 {
                     components.Dispose();
                 }
+                DisposeBrushes();
             }
             base.Dispose(disposing);
         }
@@ -384,7 +401,8 @@ namespace WebQuery
         protected override void OnMouseUp(MouseEventArgs e)
         {
             m_MME = new MouseEventArgs(MouseButtons.None, e.Clicks, e.X, e.Y, e.Delta);
-            if (IsOver() > -1)
+            // A disabled button is not pressed.
+            if ((IsOver() > -1) && (iButtons[IsOver()].Enabled))
             {
                 Invalidate();
                 if (ButtonPressed != null)
@@ -401,6 +419,7 @@ namespace WebQuery
                     }
                 }
             }
+            base.OnMouseUp(e);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -411,6 +430,7 @@ namespace WebQuery
             {
                 Invalidate();
             }
+            base.OnMouseDown(e);
         }
 
         protected override void OnLocationChanged(EventArgs e)
@@ -440,6 +460,7 @@ namespace WebQuery
             {
                 Invalidate();
             }
+            base.OnMouseLeave(e);
         }
 
         protected override void OnPaint(PaintEventArgs pe)
@@ -486,6 +507,7 @@ namespace WebQuery
                         ImageAttributes _iaAttributes = new ImageAttributes();
                         _iaAttributes.SetColorMatrix(_cmMat);
                         pe.Graphics.DrawImage(iButtons[i].imButton, _tempS, 0, 0, iButtons[i].imButton.Width, iButtons[i].imButton.Height, GraphicsUnit.Pixel, _iaAttributes);
+                        _iaAttributes.Dispose();
                     }
                     pe.Graphics.DrawImage(iButtons[i].imButton, _tempR);
                 }
@@ -500,6 +522,7 @@ namespace WebQuery
                     ImageAttributes _iaAttributes = new ImageAttributes();
                     _iaAttributes.SetColorMatrix(_cmMat);
                     pe.Graphics.DrawImage(iButtons[i].imButton, iButtons[i].recImage, 0, 0, iButtons[i].imButton.Width, iButtons[i].imButton.Height, GraphicsUnit.Pixel, _iaAttributes);
+                    _iaAttributes.Dispose();
                 }
             }
         }

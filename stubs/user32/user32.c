@@ -4,8 +4,9 @@
  * build compiles this file into libuser32.so beside WebQuery.exe, where Mono finds it.
  *
  * Hooks form a chain, newest first, as on Windows. No Windows mouse messages arrive here,
- * so DeliverMouseMessage hands one (message id, screen x, y) to the newest hook with a
- * MOUSEHOOKSTRUCT, the way Windows calls a WH_MOUSE hook; a test or a try uses it to click.
+ * so DeliverMouseMessage hands one (message id, the window it is for, screen x, y) to the
+ * newest hook with a MOUSEHOOKSTRUCT, the way Windows calls a WH_MOUSE hook; a test or a try
+ * uses it to click.
  */
 #include <stdint.h>
 
@@ -57,9 +58,9 @@ int CallNextHookEx(int idHook, int nCode, intptr_t wParam, intptr_t lParam)
 	return 0;
 }
 
-int DeliverMouseMessage(int message, int x, int y)
+int DeliverMouseMessage(int message, void *hwnd, int x, int y)
 {
-	MOUSEHOOKSTRUCT mhs = { { x, y }, 0, 0, 0 };
+	MOUSEHOOKSTRUCT mhs = { { x, y }, hwnd, 0, 0 };
 	for (int i = MAX_HOOKS - 1; i >= 0; i--) {
 		if (hooks[i] != 0)
 			return hooks[i](0, message, (intptr_t)&mhs);

@@ -1,7 +1,5 @@
 using System;
 using System.Drawing;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -9,25 +7,13 @@ namespace WebQuery.Tests
 {
 	public class ControlTests
 	{
-		// The user32 stand-in's extra call: hands one mouse message to the installed hook.
-		[DllImport("user32.dll")]
-		private static extern int DeliverMouseMessage(int intMessage, int intX, int intY);
-
-		private static Point centreOnScreen(NETabs tabs, string strPaintedRectangle)
-		{
-			Rectangle rec = (Rectangle)typeof(NETabs).GetField(strPaintedRectangle, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tabs);
-			return tabs.PointToScreen(new Point(rec.Left + rec.Width / 2, rec.Top + rec.Height / 2));
-		}
-
-		private static void clickAt(Point pt)
-		{
-			DeliverMouseMessage(NETabs.HookEvents.WM_LBUTTONDOWN, pt.X, pt.Y);
-			DeliverMouseMessage(NETabs.HookEvents.WM_LBUTTONUP, pt.X, pt.Y);
-		}
-
 		[Fact]
 		public void TabsRaiseNewTabAndCloseTabOnceForEachClickOnTheirGlyphs()
 		{
+			// A tab control made before this one and then disposed takes its hook with it alone.
+			Form frmEarlier = new Form();
+			frmEarlier.Controls.Add(new NETabs());
+			frmEarlier.Show();
 			Form frm = new Form();
 			NETabs tabs = new NETabs();
 			tabs.Size = new Size(440, 362);
@@ -35,23 +21,25 @@ namespace WebQuery.Tests
 			frm.Controls.Add(tabs);
 			frm.Show();
 			tabs.Refresh();
+			frmEarlier.Dispose();
 			int intNew = 0;
 			int intClose = 0;
 			tabs.NewTab += delegate { intNew++; };
 			tabs.CloseTab += delegate { intClose++; };
 			try
 			{
-				clickAt(centreOnScreen(tabs, "recExtraTab"));
+				Ui.clickGlyph(tabs, "recExtraTab");
 				Assert.Equal(1, intNew);
 				Assert.Equal(0, intClose);
 
-				Point ptClose = centreOnScreen(tabs, "recCloseTab");
-				clickAt(ptClose);
+				Point ptClose = Ui.clickGlyph(tabs, "recCloseTab");
 				Assert.Equal(1, intClose);
 
 				// A second release without a new press raises nothing; a release elsewhere neither.
-				DeliverMouseMessage(NETabs.HookEvents.WM_LBUTTONUP, ptClose.X, ptClose.Y);
-				clickAt(tabs.PointToScreen(new Point(200, 200)));
+				Ui.DeliverMouseMessage(NETabs.HookEvents.WM_LBUTTONUP, tabs.Handle, ptClose.X, ptClose.Y);
+				Ui.clickAt(tabs.Handle, tabs.PointToScreen(new Point(200, 200)));
+				// Nor does a click on another window above a glyph, such as a dialog's button.
+				Ui.clickAt(frm.Handle, ptClose);
 				Assert.Equal(1, intNew);
 				Assert.Equal(1, intClose);
 			}
@@ -89,6 +77,17 @@ namespace WebQuery.Tests
 			tbr.release(tbr.Buttons[1].recButton.Left + 3, 15);
 			tbr.release(tbr.Buttons[2].recButton.Left + 13, 15);
 			Assert.Equal("New;Open;", strPressed);
+
+			// A disabled button raises nothing, as the search button while a search waits.
+			tbr.Buttons[2].Enabled = false;
+			tbr.release(tbr.Buttons[2].recButton.Left + 13, 15);
+			Assert.Equal("New;Open;", strPressed);
+
+			// A toolbar laid out with no height, or recoloured then, keeps going.
+			tbr.Size = new Size(762, 0);
+			tbr.BackColor = Color.Navy;
+			tbr.Size = new Size(0, 32);
+			tbr.ForeColor = Color.White;
 		}
 	}
 }

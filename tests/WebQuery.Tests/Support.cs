@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -80,6 +83,28 @@ namespace WebQuery.Tests
 				frm.Show();
 			}
 			return closeFormsDuring(delegate { find<Button>(frm, strButton).PerformClick(); });
+		}
+
+		// The user32 stand-in's extra call: hands one mouse message for a window to the hooks.
+		[DllImport("user32.dll")]
+		public static extern int DeliverMouseMessage(int intMessage, IntPtr hwnd, int intX, int intY);
+
+		public static void clickAt(IntPtr hwnd, Point pt)
+		{
+			DeliverMouseMessage(NETabs.HookEvents.WM_LBUTTONDOWN, hwnd, pt.X, pt.Y);
+			DeliverMouseMessage(NETabs.HookEvents.WM_LBUTTONUP, hwnd, pt.X, pt.Y);
+		}
+
+		/// <summary>
+		/// Clicks the middle of a glyph where the tab control last painted it; returns that point
+		/// on the screen.
+		/// </summary>
+		public static Point clickGlyph(NETabs tabs, string strPaintedRectangle)
+		{
+			Rectangle rec = (Rectangle)typeof(NETabs).GetField(strPaintedRectangle, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tabs);
+			Point pt = tabs.PointToScreen(new Point(rec.Left + rec.Width / 2, rec.Top + rec.Height / 2));
+			clickAt(tabs.Handle, pt);
+			return pt;
 		}
 	}
 }
