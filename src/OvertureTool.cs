@@ -102,12 +102,9 @@ namespace WebQuery
 			string result = "";
 			// At most 100 suggestions fit; unused slots stay null.
 			string[] finalSuggestions = new string[100];
-			//in case we have multiple search terms, replace the spaces w/ %20
-			//use IndexOf instead of contains to check the string
-			if(searchTerm.IndexOf(" ") > -1)
-			{
-				searchTerm = searchTerm.Replace(" ", "%20");
-			}
+			//escape the term: spaces between multiple search terms become %20, and characters
+			//such as & + # or accented letters stay part of the term
+			searchTerm = Uri.EscapeDataString(searchTerm);
 			//build the url using the base & the search term
 			string strUrl = strSelectedToolURL;
 			// Some market URLs already carry a query string, so the term is joined with "&" there

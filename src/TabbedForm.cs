@@ -99,10 +99,11 @@ namespace WebQuery {
 		private NETabs tabControl1;
 		/// <summary>
 		/// Single-level undo: a copy of one list's items, plus the tab index recorded when it was
-		/// taken (-1 when there is none).
+		/// taken (-1 for the search results, or when there is none) and that tab's numbering flag.
 		/// </summary>
 		private ArrayList arlDataBackup;
 		private int intBackedUpTab;
+		private bool blBackedUpNumbering;
 		private ListBox lbxPrintItems;
 		private PictureBox pictureBox2;
 		/// <summary>
@@ -1313,7 +1314,7 @@ namespace WebQuery {
 		private void btnNew_Click(object sender, System.EventArgs e) {
 			int intExistingTabs=tabControl1.Controls.Count;
 			this.newBlankTab(intExistingTabs, false, "");
-			tabControl1.SelectedIndex+=1;
+			tabControl1.SelectedIndex=intExistingTabs;
 		}
 
 		private void btnOpen_Click(object sender, System.EventArgs e) {
@@ -1763,7 +1764,7 @@ namespace WebQuery {
 					// The new tab is numbered, since the search results keep their line numbers,
 					// and each line loses the field after its last space.
 					newFilledTab(intExistingTabs, lbxMain, true, true, "");
-					tabControl1.SelectedIndex+=1;
+					tabControl1.SelectedIndex=intExistingTabs;
 				} else {
 					ListBox lbxAppend=(ListBox)tabControl1.Controls[tabControl1.SelectedIndex].Controls[0];
 					backup(lbxAppend);
@@ -1778,15 +1779,15 @@ namespace WebQuery {
 
 		#region Tab routines
 		/// <summary>
-		/// blRemoveOvertureNumbers cuts every line at its last space, so each source line must
-		/// contain one. Example: "red shoes 120" becomes "red shoes".
+		/// blRemoveOvertureNumbers cuts every line at its last space; a line without one, such as
+		/// a pasted word, is kept whole. Example: "red shoes 120" becomes "red shoes".
 		/// </summary>
 		private void newFilledTab(int intExistingTabs, ListBox lbxDataSource, bool blAccommodateNumbers, bool blRemoveOvertureNumbers, string strNewTabName) {
 			ListBox newList=newBlankTab(intExistingTabs, blAccommodateNumbers, strNewTabName);
 			string strData;
 			for (int i=0; i < lbxDataSource.Items.Count; i++) {
 				strData=lbxDataSource.Items[i].ToString();
-				if (blRemoveOvertureNumbers) {
+				if (blRemoveOvertureNumbers && strData.LastIndexOf(" ") > -1) {
 					strData=strData.Substring(0, strData.LastIndexOf(" "));
 				}
 				newList.Items.Add(strData);
@@ -1943,6 +1944,9 @@ namespace WebQuery {
 						arlDataBackup.Clear();
 						mnuUndo.Enabled=false;
 						intBackedUpTab=-1;
+					} else if (intBackedUpTab > tabControl1.SelectedIndex) {
+						// A backup of a later tab follows it down one place.
+						intBackedUpTab--;
 					}
 
 					tabControl1.Controls[tabControl1.SelectedIndex].Dispose();
@@ -2175,11 +2179,13 @@ namespace WebQuery {
 
 		#region Undo
 		/// <summary>
-		/// Each backup replaces the previous one. It records the selected tab index, not the list
-		/// itself, and restore writes into that tab's list.
+		/// Each backup replaces the previous one. It records the selected tab index and numbering
+		/// flag, not the list itself, and restore writes into that tab's list; a backup of the
+		/// search results records -1 and restore writes into them.
 		/// </summary>
 		private void backup(ListBox lbxDataStore) {
-			intBackedUpTab=tabControl1.SelectedIndex;
+			intBackedUpTab=(lbxDataStore==lbxMain) ? -1 : tabControl1.SelectedIndex;
+			blBackedUpNumbering=(intBackedUpTab > -1 && arlNumberingBools[intBackedUpTab].ToString()=="True");
 			arlDataBackup.Clear();
 			for (int i=0; i < lbxDataStore.Items.Count; i++) {
 				arlDataBackup.Add(lbxDataStore.Items[i]);
@@ -2187,14 +2193,19 @@ namespace WebQuery {
 			mnuUndo.Enabled=true;
 		}
 
+		/// <summary>
+		/// Runs only while Undo is enabled, which is only after a backup.
+		/// </summary>
 		private void restore() {
+			ListBox lbxDataStore=lbxMain;
 			if (intBackedUpTab > -1) {
-				ListBox lbxDataStore=new ListBox();
 				lbxDataStore=(ListBox)tabControl1.Controls[intBackedUpTab].Controls[0];
-				lbxDataStore.Items.Clear();
-				for (int i=0; i < arlDataBackup.Count; i++) {
-					lbxDataStore.Items.Add(arlDataBackup[i]);
-				}
+				// The flag goes back with the items, so Undo of Numbers undoes both.
+				arlNumberingBools[intBackedUpTab]=(object) blBackedUpNumbering;
+			}
+			lbxDataStore.Items.Clear();
+			for (int i=0; i < arlDataBackup.Count; i++) {
+				lbxDataStore.Items.Add(arlDataBackup[i]);
 			}
 			// After one restore, Undo stays disabled until the next backup.
 			mnuUndo.Enabled=false;
@@ -2316,6 +2327,9 @@ namespace WebQuery {
 				}
 
 				e.Graphics.DrawString(textItems[intCounter], e.Font, sbKeyword, keyRequestBounds);
+				sbKeyword.Dispose();
+				sbNumbering.Dispose();
+				sbLightBlue.Dispose();
 			}
 		}
 

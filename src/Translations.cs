@@ -94,10 +94,13 @@ namespace WebQuery
 			for(int x = 0; x < lbxSource.Items.Count; x++)
 			{
 				// Everything from the last space on is dropped, e.g. "red shoes 120" gives "red
-				// shoes"; an item with no space makes LastIndexOf -1 and Substring throws.
+				// shoes"; an item with no space, such as a pasted word, is kept whole.
 				strWordToAdd = lbxSource.Items[x].ToString();
 				//store just the keyword in case we have an extended list box
-				 strWordToAdd = strWordToAdd.Substring(0, strWordToAdd.LastIndexOf(" ") );
+				if(strWordToAdd.LastIndexOf(" ") > -1)
+				{
+					strWordToAdd = strWordToAdd.Substring(0, strWordToAdd.LastIndexOf(" ") );
+				}
 				
 				lbxToAppendTo.Items.Add(strWordToAdd);
 			}
@@ -389,7 +392,12 @@ namespace WebQuery
 			
 			//first line indicates the type of data and name of tab... useful if we want to save lbx's
 			//separately, yet keep the file compatible with the original query tool
-			lbxToFill.Items.Add(sr.ReadLine().Replace("***",""));
+			//an empty file gives an empty list, which the caller reports as a read error
+			string strFirstLine = sr.ReadLine();
+			if(strFirstLine != null)
+			{
+				lbxToFill.Items.Add(strFirstLine.Replace("***",""));
+			}
 			//in case nothing is loaded, we don't want the readLines to crash
 			if(sr.Peek() != -1)
 			{	//continue through the text file

@@ -20,7 +20,7 @@ namespace WebQuery
 
 		/// <summary>
 		/// Expects a selected item; with blHasNumbers the item must hold a tab, since the text
-		/// before the first tab is kept aside and only the part after it is edited.
+		/// before the first tab is kept aside and all the rest is edited.
 		/// </summary>
 		public frmEditBox(ListBox lbxSource, bool blHasNumbers)
 		{
@@ -29,7 +29,7 @@ namespace WebQuery
 			string strItemToEdit = lbxToEdit.SelectedItem.ToString();
 			if(blHasNumbers)
 			{
-				string[] chopped = strItemToEdit.Split('\t');
+				string[] chopped = strItemToEdit.Split(new char[] {'\t'}, 2);
 				strChoppedNumber = chopped[0];
 				strItemToEdit = chopped[1];
 			}

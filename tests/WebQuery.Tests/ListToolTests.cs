@@ -128,16 +128,17 @@ namespace WebQuery.Tests
 		[Fact]
 		public void AppendingResultsDropsTheirCountsAndKeepsNumbering()
 		{
-			// The search results as btnOverture_Click fills them: "keyword count", numbered.
-			ListBox lbxMain = Ui.list("1\tred shoes 120", "2\tblue hat 40");
+			// The search results as btnOverture_Click fills them: "keyword count", numbered; the
+			// last is a word pasted into them, which has no count.
+			ListBox lbxMain = Ui.list("1\tred shoes 120", "2\tblue hat 40", "3\tcap");
 			ListBox lbxTab = Ui.list("1\tboots");
 			Translations.appendToList(lbxMain, lbxTab, true);
-			Assert.Equal(new string[] { "1\tboots", "2\tred shoes", "3\tblue hat" }, Ui.items(lbxTab));
-			Assert.Equal(new string[] { "1\tred shoes 120", "2\tblue hat 40" }, Ui.items(lbxMain));
+			Assert.Equal(new string[] { "1\tboots", "2\tred shoes", "3\tblue hat", "4\tcap" }, Ui.items(lbxTab));
+			Assert.Equal(new string[] { "1\tred shoes 120", "2\tblue hat 40", "3\tcap" }, Ui.items(lbxMain));
 
 			lbxTab = Ui.list("boots");
 			Translations.appendToList(lbxMain, lbxTab, false);
-			Assert.Equal(new string[] { "boots", "red shoes", "blue hat" }, Ui.items(lbxTab));
+			Assert.Equal(new string[] { "boots", "red shoes", "blue hat", "cap" }, Ui.items(lbxTab));
 		}
 
 		[Fact]

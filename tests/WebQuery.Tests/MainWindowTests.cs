@@ -44,38 +44,77 @@ namespace WebQuery.Tests
 		}
 
 		/// <summary>
-		/// Fills the search results as btnOverture_Click does, presses Copy Over and gives the
-		/// name dialog the name; returns the new tab's list.
+		/// Runs the action and answers what it asks as the user would: the name dialog gets the
+		/// name and OK, a message box its Yes button.
 		/// </summary>
-		private ListBox copyOverIntoNewTab(string strName, params string[] strResults)
+		private static void answering(string strName, Action action)
 		{
-			Ui.find<ListBox>(tf, "lbxMain").Items.AddRange(strResults);
 			Timer tmrAnswer = new Timer();
 			tmrAnswer.Interval = 50;
 			tmrAnswer.Tick += delegate
 			{
-				foreach (Form frm in Application.OpenForms)
+				foreach (Form frm in new System.Collections.ArrayList(Application.OpenForms))
 				{
 					if (frm is frmNameTab && frm.Visible)
 					{
 						Ui.find<TextBox>(frm, "tbxName").Text = strName;
 						Ui.find<Button>(frm, "btnOK").PerformClick();
-						break;
+					}
+					foreach (Control ctl in frm.Controls)
+					{
+						if (ctl is Button && ctl.Text == "Yes" && frm.Visible)
+						{
+							((Button)ctl).PerformClick();
+						}
 					}
 				}
 			};
 			tmrAnswer.Start();
-			Ui.find<Button>(tf, "btnCopyOver").PerformClick();
+			action();
 			tmrAnswer.Dispose();
+		}
+
+		/// <summary>
+		/// Fills the search results as btnOverture_Click does, presses Copy Over, makes a new
+		/// tab and gives the name dialog the name; returns the new tab's list.
+		/// </summary>
+		private ListBox copyOverIntoNewTab(string strName, params string[] strResults)
+		{
+			ListBox lbxMain = Ui.find<ListBox>(tf, "lbxMain");
+			lbxMain.Items.Clear();
+			lbxMain.Items.AddRange(strResults);
+			answering(strName, delegate { Ui.find<Button>(tf, "btnCopyOver").PerformClick(); });
 			return (ListBox)Ui.find<NETabs>(tf, "tabControl1").SelectedTab.Controls[0];
+		}
+
+		/// <summary>
+		/// A mouse release on the control, as the user's click ends: it makes a list the active
+		/// one, or presses a toolbar button.
+		/// </summary>
+		private static void release(Control ctl, int intX, int intY)
+		{
+			typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ctl, new object[] { new MouseEventArgs(MouseButtons.Left, 1, intX, intY, 0) });
+		}
+
+		private void pressTool(string strTitle)
+		{
+			NEToolbar tbr = Ui.find<NEToolbar>(tf, "netToolbar");
+			foreach (NEToolbar.ToolbarButton btn in tbr.Buttons)
+			{
+				if (btn.m_strTitle == strTitle)
+				{
+					release(tbr, btn.recButton.Left + 13, btn.recButton.Top + 13);
+				}
+			}
 		}
 
 		[Fact]
 		public void CopyOverMakesANamedNumberedTabWithoutTheCounts()
 		{
-			ListBox lbxTab = copyOverIntoNewTab("Shoes", "1\tred shoes 120", "2\tblue hat 40");
+			// The third is a word pasted into the results, which has no count.
+			ListBox lbxTab = copyOverIntoNewTab("Shoes", "1\tred shoes 120", "2\tblue hat 40", "3\tboots");
 			Assert.Equal("Shoes", lbxTab.Parent.Text);
-			Assert.Equal(new string[] { "1\tred shoes", "2\tblue hat" }, Ui.items(lbxTab));
+			Assert.Equal(new string[] { "1\tred shoes", "2\tblue hat", "3\tboots" }, Ui.items(lbxTab));
 		}
 
 		[Fact]
@@ -104,6 +143,49 @@ namespace WebQuery.Tests
 			}
 			clickMenu("&Edit", "Delete");
 			Assert.Equal(new string[] { "1\ta", "2\te" }, Ui.items(lbxTab));
+		}
+
+		[Fact]
+		public void UndoOfAnEditInTheSearchResultsRestoresThemAndLeavesTheTabAlone()
+		{
+			ListBox lbxTab = copyOverIntoNewTab("Shoes", "1\tred shoes 120", "2\tblue hat 40");
+			ListBox lbxMain = Ui.find<ListBox>(tf, "lbxMain");
+			release(lbxMain, 5, 5);
+			lbxMain.SetSelected(0, true);
+			clickMenu("&Edit", "Delete");
+			Assert.Equal(new string[] { "1\tblue hat 40" }, Ui.items(lbxMain));
+			clickMenu("&Edit", "Undo");
+			Assert.Equal(new string[] { "1\tred shoes 120", "2\tblue hat 40" }, Ui.items(lbxMain));
+			Assert.Equal(new string[] { "1\tred shoes", "2\tblue hat" }, Ui.items(lbxTab));
+		}
+
+		[Fact]
+		public void UndoOfNumbersTakesTheTabsNumberingBackToo()
+		{
+			ListBox lbxTab = copyOverIntoNewTab("Shoes", "1\tred shoes 120");
+			pressTool("Numbers");
+			Assert.Equal(new string[] { "red shoes" }, Ui.items(lbxTab));
+			clickMenu("&Edit", "Undo");
+			Assert.Equal(new string[] { "1\tred shoes" }, Ui.items(lbxTab));
+			pressTool("Numbers");
+			Assert.Equal(new string[] { "red shoes" }, Ui.items(lbxTab));
+		}
+
+		[Fact]
+		public void UndoAfterAnEarlierTabClosesRestoresTheTabThatWasEdited()
+		{
+			copyOverIntoNewTab("Hats", "1\tblue hat 40");
+			ListBox lbxShoes = copyOverIntoNewTab("Shoes", "1\tred shoes 120", "2\tboots 9");
+			lbxShoes.SetSelected(0, true);
+			clickMenu("&Edit", "Delete");
+			NETabs tabs = Ui.find<NETabs>(tf, "tabControl1");
+			tabs.SelectedIndex = 0;
+			tabs.Refresh();
+			answering("", delegate { Ui.clickGlyph(tabs, "recCloseTab"); });
+			Assert.Equal(1, tabs.TabCount);
+			Assert.Equal("Shoes", tabs.TabPages[0].Text);
+			clickMenu("&Edit", "Undo");
+			Assert.Equal(new string[] { "1\tred shoes", "2\tboots" }, Ui.items(lbxShoes));
 		}
 
 		[Fact]
