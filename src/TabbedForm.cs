@@ -2011,12 +2011,9 @@ namespace WebQuery {
 				return;
 			}
 			if (intTab==0) {
-				// Controls[4] is lbxMain and Controls[3] is tabControl1, by the order of
-				// Controls.Add at the end of InitializeComponent. Changing that order retargets
-				// these casts.
-				lbxToTarget=(ListBox)this.Controls[4];
+				lbxToTarget=lbxMain;
 			} else {
-				lbxToTarget=(ListBox)this.Controls[3].Controls[intTab-1].Controls[0];
+				lbxToTarget=(ListBox)tabControl1.Controls[intTab-1].Controls[0];
 			}
 			
 			switch(action) {
@@ -2030,7 +2027,7 @@ namespace WebQuery {
 					lbxMain_KeyPress(lbxToTarget, new System.Windows.Forms.KeyPressEventArgs((char)22));
 					break;
 				case "delete":
-					// Delete goes through KeyUp, which checks for KeyValue 46.
+					// Delete goes through KeyUp.
 					lbxMain_KeyUp(lbxToTarget, new KeyEventArgs(System.Windows.Forms.Keys.Delete));
 					break;
 				case "select":
@@ -2129,8 +2126,7 @@ namespace WebQuery {
 		}
 
 		private void lbxMain_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e) {
-			// 46 is the Delete key.
-			if (e.KeyValue==46) {
+			if (e.KeyCode==Keys.Delete) {
 				ListBox lbxSource=(ListBox)sender;
 
 				if (lbxSource.SelectedIndices.Count>0) {
