@@ -1385,11 +1385,11 @@ namespace WebQuery {
 		/// as the identifier so setupAndOpen can rebuild the tab.
 		/// </summary>
 		private void saveToFile(string filename, int arrayListIndex) {
-			ListBox lbxSave=new ListBox();
+			ListBox lbxSave;
 			bool blRemoveNumbers;
 			string strSaveIdentifier;
 			if (arrayListIndex==0) {
-				lbxSave=(ListBox)lbxMain;
+				lbxSave=lbxMain;
 				blRemoveNumbers=true;
 				strSaveIdentifier="";
 			} else {
@@ -1455,7 +1455,7 @@ namespace WebQuery {
 		/// Shop_KW2.txt, and Shop.dat holds those three paths joined by '|'.
 		/// </summary>
 		private void saveProjectToFile(string projectName) {
-			ListBox lbxSave=new ListBox();
+			ListBox lbxSave;
 			bool blRemoveNumbers;
 			bool blSafe=false;
 			string strSaveIdentifier;
@@ -1466,7 +1466,7 @@ namespace WebQuery {
 			for (int i=0; i<tabControl1.Controls.Count + 1; i++) {
 				strSaveFileName=projectData;
 				if (i==0) {
-					lbxSave=(ListBox)lbxMain;
+					lbxSave=lbxMain;
 					strSaveFileName=strSaveFileName + "_SRS.txt";
 					blRemoveNumbers=true;
 					strSaveIdentifier="";
@@ -1517,7 +1517,7 @@ namespace WebQuery {
 					bool blToggle=(arlNumberingBools[tabControl1.SelectedIndex].ToString()=="True");
 					Translations.toggleLineNumbers(lbxToAdd, blToggle);
 					// The flag is flipped to match the toggle just applied.
-					arlNumberingBools[tabControl1.SelectedIndex]=(object) ! blToggle;
+					arlNumberingBools[tabControl1.SelectedIndex]=!blToggle;
 				}
 			}
 		}
@@ -1665,8 +1665,7 @@ namespace WebQuery {
 				// now proceed with search.
 				string strSearchTerm=this.tbxSearchTerm.Text.Trim();
 				if (strSearchTerm != "") {
-					string[] arrData=new string[100];
-					arrData=myOvertureTool.performWebQuery(strSearchTerm);
+					string[] arrData=myOvertureTool.performWebQuery(strSearchTerm);
 					// In performWebQuery's result, an empty first entry means no suggestions and
 					// the first null ends the list.
 					if (arrData[0] != "") {
@@ -1748,8 +1747,7 @@ namespace WebQuery {
 			// With tabs open, Yes makes a new tab, No appends to the selected tab and Cancel does
 			// nothing. With no tabs, a new tab is always made.
 			if (intExistingTabs>0) {
-				DialogResult dlgAction=DialogResult.None;
-				dlgAction=MessageBox.Show("You already have a word collection open. Would you like to create a new one to accomodate this list" + Environment.NewLine + "or append these words to the existing active collection?" + Environment.NewLine + Environment.NewLine + "Choose Yes to create or No to append.", "Create or Append", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+				DialogResult dlgAction=MessageBox.Show("You already have a word collection open. Would you like to create a new one to accomodate this list" + Environment.NewLine + "or append these words to the existing active collection?" + Environment.NewLine + Environment.NewLine + "Choose Yes to create or No to append.", "Create or Append", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 				if (dlgAction==DialogResult.Yes) {
 					blCreateNew=true;
 				} else if (dlgAction==DialogResult.Cancel) {
@@ -2004,7 +2002,7 @@ namespace WebQuery {
 		/// control characters: 24 Ctrl+X, 3 Ctrl+C, 22 Ctrl+V, 1 Ctrl+A, 26 Ctrl+Z.
 		/// </summary>
 		private void fireEvent(string action) {
-			ListBox lbxToTarget=new ListBox();
+			ListBox lbxToTarget;
 
 			int intTab=this.getWindowSaveIndex();
 			if (intTab<0) {
@@ -2197,7 +2195,7 @@ namespace WebQuery {
 			if (intBackedUpTab > -1) {
 				lbxDataStore=(ListBox)tabControl1.Controls[intBackedUpTab].Controls[0];
 				// The flag goes back with the items, so Undo of Numbers undoes both.
-				arlNumberingBools[intBackedUpTab]=(object) blBackedUpNumbering;
+				arlNumberingBools[intBackedUpTab]=blBackedUpNumbering;
 			}
 			lbxDataStore.Items.Clear();
 			for (int i=0; i < arlDataBackup.Count; i++) {

@@ -15,7 +15,7 @@ namespace WebQuery
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		private ListBox lbxToEdit = new ListBox();
+		private ListBox lbxToEdit;
 		private string strChoppedNumber = "";
 
 		/// <summary>
