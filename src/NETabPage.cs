@@ -57,10 +57,10 @@ namespace WebQuery
 
             // Fills the whole page with BackColor before the base paint so no system background
             // shows through.
-            SolidBrush pink = new SolidBrush(this.BackColor);
+            SolidBrush backColorBrush = new SolidBrush(this.BackColor);
 
-            e.Graphics.FillRectangle(pink, myPage);
-            pink.Dispose();
+            e.Graphics.FillRectangle(backColorBrush, myPage);
+            backColorBrush.Dispose();
 
             base.OnPaint(e);
             

@@ -154,8 +154,8 @@ namespace WebQuery
 				//in case we have HTML formatting w/in the td, we initialize a boolean to check for that/what we have yet to strip
 				bool blFormattingCleaned = false;
 				string strCleanScore = "";
-				//for the map names, we initialize a counter which counts which shot index to store
-				int iShotCount = 0;
+				//we initialize a counter which counts which suggestion index to store
+				int iSuggestionCount = 0;
 				// Cells come in pairs: the first holds the count, the second the keyword, stored
 				// as "keyword|count".
 				while(iInfo > -1)
@@ -168,8 +168,8 @@ namespace WebQuery
 					{	//at this stage, we've hit the second td, which is the suggested value for the above score
 						//the colons in the formatted tags keep us from our regular SubString methods in case
 						//we wanted to strip the score & its tags, which we do not want
-						finalSuggestions[iShotCount] = cleanUp(strCleanScore, strResults.Substring(0,iParseInfo));
-						iShotCount++;
+						finalSuggestions[iSuggestionCount] = cleanUp(strCleanScore, strResults.Substring(0,iParseInfo));
+						iSuggestionCount++;
 						//reset the score & boolean
 						strCleanScore = "";
 						blFormattingCleaned = false;

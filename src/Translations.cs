@@ -133,25 +133,25 @@ namespace WebQuery
 				removeLineNumbers(lbxToAppendTo);
 				removeLineNumbers(lbxModifyFrom);
 			}
-			string strLower;
+			string strItem;
 			//go through the items selected...
 			for(int i = 0; i < lbxModifyFrom.Items.Count; i++)
 			{
-				strLower = lbxModifyFrom.Items[i].ToString();
+				strItem = lbxModifyFrom.Items[i].ToString();
 				//in case we wanna modify the items, do it before we add the new ones
 				if (functionCode == "brackets")
 				{
 					//we make sure the keyword does not already have quotes or brackets around it
-					if( (!strLower.StartsWith("\"") || !strLower.EndsWith("\"")) && (!strLower.StartsWith("[") || !strLower.EndsWith("]")) )
+					if( (!strItem.StartsWith("\"") || !strItem.EndsWith("\"")) && (!strItem.StartsWith("[") || !strItem.EndsWith("]")) )
 					{
-						lbxToAppendTo.Items.Add("[" + strLower + "]");
+						lbxToAppendTo.Items.Add("[" + strItem + "]");
 					}
 				}
 				else if (functionCode == "quotes")
 				{
-					if( (!strLower.StartsWith("\"") || !strLower.EndsWith("\"")) && (!strLower.StartsWith("[") || !strLower.EndsWith("]")) )
+					if( (!strItem.StartsWith("\"") || !strItem.EndsWith("\"")) && (!strItem.StartsWith("[") || !strItem.EndsWith("]")) )
 					{
-						lbxToAppendTo.Items.Add("\"" + strLower + "\"");
+						lbxToAppendTo.Items.Add("\"" + strItem + "\"");
 					}
 				}
 				//if the format code is not empty, put words together in different ways
@@ -224,7 +224,7 @@ namespace WebQuery
 		private static ArrayList AddWords(string strCurrent, ArrayList alBaseList)
 		{
 			ArrayList alResults = new ArrayList();
-			string[] alCurrentList = strCurrent.Split(' ');
+			string[] strCurrentWords = strCurrent.Split(' ');
 
 			// Words already in the phrase are skipped, so a repeated word in the input lets its
 			// copies stand in for each other and no full-length result is made for it.
@@ -235,7 +235,7 @@ namespace WebQuery
 			foreach(string strWord in alBaseList)
 			{
 				// Ignore the base word already exists in the current word
-				if(Array.IndexOf(alCurrentList, strWord) != -1)
+				if(Array.IndexOf(strCurrentWords, strWord) != -1)
 					continue;
 				alResults.Add(strCurrent + strWord);
 			}
