@@ -163,16 +163,15 @@ namespace WebQuery
 		#endregion
 
 		/// <summary>
-		/// Reaches the list back through Owner the way TabbedForm.fireEvent does: Controls[4] is
-		/// the search results and Controls[3] the tab control.
+		/// Reaches the list back through Owner by the names of its search results and tab control.
 		/// </summary>
 		private ListBox getTargetList()
 		{
 			if (intWindow == 0)
 			{
-				return (ListBox)this.Owner.Controls[4];
+				return (ListBox)this.Owner.Controls["lbxMain"];
 			}
-			return (ListBox)this.Owner.Controls[3].Controls[intWindow - 1].Controls[0];
+			return (ListBox)this.Owner.Controls["tabControl1"].Controls[intWindow - 1].Controls[0];
 		}
 
 		/// <summary>

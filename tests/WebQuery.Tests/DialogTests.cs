@@ -45,8 +45,7 @@ namespace WebQuery.Tests
 		}
 
 		/// <summary>
-		/// An owner laid out as the main window: Controls[3] the tabs, Controls[4] the search
-		/// results.
+		/// An owner that holds the main window's search results and tab control under their names.
 		/// </summary>
 		private static Form mainWindowWith(ListBox lbxSearchResults, ListBox lbxTab)
 		{
@@ -55,9 +54,8 @@ namespace WebQuery.Tests
 			TabPage page = new TabPage("Keywords 1");
 			page.Controls.Add(lbxTab);
 			tabs.Controls.Add(page);
-			frmOwner.Controls.Add(new PictureBox());
-			frmOwner.Controls.Add(new TextBox());
-			frmOwner.Controls.Add(new Button());
+			tabs.Name = "tabControl1";
+			lbxSearchResults.Name = "lbxMain";
 			frmOwner.Controls.Add(tabs);
 			frmOwner.Controls.Add(lbxSearchResults);
 			return frmOwner;
