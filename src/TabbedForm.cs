@@ -2080,7 +2080,7 @@ namespace WebQuery {
 			} else if (e.KeyChar==22) {
 				// ctrl-v
 				IDataObject dataObj = Clipboard.GetDataObject();
-				if(dataObj.GetDataPresent(DataFormats.Text)) {
+				if(dataObj!=null && dataObj.GetDataPresent(DataFormats.Text)) {
 					string strPasteData=(string)dataObj.GetData(DataFormats.Text);
 
 					// Both line breaks and '|' separate pasted items, and empty lines are skipped.

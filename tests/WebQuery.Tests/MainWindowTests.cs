@@ -146,6 +146,16 @@ namespace WebQuery.Tests
 		}
 
 		[Fact]
+		public void EditPasteWithNothingCopiedWarnsAndLeavesTheListAlone()
+		{
+			ListBox lbxTab = copyOverIntoNewTab("Shoes", "1\tred shoes 120");
+			Clipboard.Clear();
+			System.Collections.Generic.List<string> strCaptions = Ui.closeFormsDuring(delegate { clickMenu("&Edit", "Paste"); });
+			Assert.Equal(new string[] { "Clipboard Error" }, strCaptions);
+			Assert.Equal(new string[] { "1\tred shoes" }, Ui.items(lbxTab));
+		}
+
+		[Fact]
 		public void UndoOfAnEditInTheSearchResultsRestoresThemAndLeavesTheTabAlone()
 		{
 			ListBox lbxTab = copyOverIntoNewTab("Shoes", "1\tred shoes 120", "2\tblue hat 40");
