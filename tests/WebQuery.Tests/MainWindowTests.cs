@@ -150,8 +150,7 @@ namespace WebQuery.Tests
 		{
 			ListBox lbxTab = copyOverIntoNewTab("Shoes", "1\tred shoes 120");
 			Clipboard.Clear();
-			System.Collections.Generic.List<string> strCaptions = Ui.closeFormsDuring(delegate { clickMenu("&Edit", "Paste"); });
-			Assert.Equal(new string[] { "Clipboard Error" }, strCaptions);
+			Assert.Equal(new string[] { "Clipboard Error" }, Ui.closeFormsDuring(delegate { clickMenu("&Edit", "Paste"); }));
 			Assert.Equal(new string[] { "1\tred shoes" }, Ui.items(lbxTab));
 		}
 
